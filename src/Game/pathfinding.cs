@@ -1,0 +1,29 @@
+using UnityEngine;
+
+[System.Serializable]
+public class pathfinding : MonoBehaviour
+{
+    public Transform target;
+    public int moveSpeed = 2;
+    public Transform myTransform;
+
+    public virtual void Awake()
+    {
+        myTransform = transform;
+    }
+
+    // Use this for initialization
+    public virtual void Start()
+    {
+        target = GameObject.FindWithTag("Player").transform;
+    }
+
+    // Update is called once per frame
+    public virtual void Update()
+    {
+        float dist = Vector3.Distance(myTransform.position, target.position);
+        float moveAmt = moveSpeed * Time.deltaTime;
+        myTransform.position = Vector3.MoveTowards(myTransform.position, target.position, moveAmt);
+    }
+
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+[System.Serializable]
+public class tilescript : MonoBehaviour
+{
+    public GameObject prefab;
+    public GameObject[,] cells;
+    public float rows;
+    public float columns;
+    // Use this for initialization
+    public virtual void Start()
+    {
+
+        cells = (GameObject[,])System.Array.CreateInstance(typeof(GameObject), new int[] { (int)columns, (int)rows });
+        float row;
+        float col;
+
+        for (row = 0; row < columns; row++)
+        {
+            for (col = 0; col < rows; col++)
+            {
+                cells[(int)row, (int)col] = (GameObject)Instantiate(prefab, new Vector3(row + 0.5f, -1 * col + -0.5f, 0), Quaternion.identity);
+                cells[(int)row, (int)col].layer = 3;
+                addCollider(cells[(int)row, (int)col]);
+                cells[(int)row, (int)col].tag = "tile";
+            }
+        }
+
+    }
+
+    // Update is called once per frame
+    public virtual void Update()
+    {
+
+    }
+
+    public virtual void addCollider(GameObject tile)
+    {
+        tile.AddComponent<BoxCollider2D>();
+        tile.GetComponent<Collider2D>().isTrigger = true;
+        tile.AddComponent<Rigidbody2D>();
+        tile.GetComponent<Rigidbody2D>().mass = 0;
+        tile.GetComponent<Rigidbody2D>().gravityScale = 0;
+    }
+
+    public virtual void  OnTriggerEnter2D(Collider2D hit)
+    {
+
+    }
+}
