@@ -21,6 +21,11 @@ public class coinscript : MonoBehaviour
         if (hit.gameObject.tag == "player_square" || hit.gameObject.tag == "enemy")
         {
             Destroy(coin);
+            Destroy(gameObject);
+        }
+        if (hit.gameObject.tag == "enemy")
+        {
+            ss.enemyCoins++;
         }
 
 

@@ -97,7 +97,7 @@ public class squarescript : MonoBehaviour
         print("hi");
         if (coll.gameObject.tag == "coin")
         {
-            AddMoney(coinCount++);
+            AddMoney(++coinCount);
             print(coinCount);
         }
         if (coll.gameObject.tag == "enemy")
