@@ -40,7 +40,7 @@ void Show()
 void Load(string name)
 {
     Engine.Clear();
-    level = name;
+    level = Application.loadedLevelName = name;
     tilescript ts = new GameObject("Board").AddComponent<tilescript>();
     ts.prefab = new GameObject("tile");
     ts.prefab.transform.position = new Vector3(-100, 100, 0);

@@ -26,6 +26,7 @@ public class coinscript : MonoBehaviour
         if (hit.gameObject.tag == "enemy")
         {
             ss.enemyCoins++;
+            ss.AddMoney(ss.coinCount + ss.enemyCoins);
         }
 
 

@@ -159,7 +159,7 @@ public class squarescript : MonoBehaviour
             GUI.skin.button = style;
             if (GUI.Button(new Rect(btnXoffset - (w / 2), btnYoffset - (h / 2), w, h), message))
             { // last argument is the ui thats displayed 
-                Application.LoadLevel("level2");
+                Application.LoadLevel(lose ? Application.loadedLevelName : "level2");
             }
         }
 

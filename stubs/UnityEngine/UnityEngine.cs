@@ -165,6 +165,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string levelAsked; // the level last asked for, for the host to load
+        public static string loadedLevelName; // the level the host loaded last
         public static void LoadLevel(string name) => levelAsked = name;
     }
 

@@ -170,10 +170,22 @@ public class GameTests
         Engine.Frame();
         Assert.Equal(new[] { left }, GameObject.FindGameObjectsWithTag("coin"));
         Assert.Equal(1, ss.enemyCoins);
+        Assert.False(ss.lose);
         Hold("right", 7);
         Assert.Equal("Coins: 1", ss.gui_money.text);
         Assert.True(ss.lose);
         Assert.False(ss.win);
+    }
+
+    [Fact]
+    public void EnemyTakingTheLastCoinLoses()
+    {
+        squarescript ss = Square(0.5f, -0.5f);
+        Coin(ss, 2.5f, -2.5f);
+        Place("enemy", 2.5f, -2.5f);
+        Engine.Frame();
+        Assert.Equal("Coins: 0", ss.gui_money.text);
+        Assert.True(ss.lose);
     }
 
     [Fact]
@@ -186,12 +198,15 @@ public class GameTests
     }
 
     [Fact]
-    public void PopupShowsTheEndAndLoadsLevel2()
+    public void PopupRetriesALossAndLoadsLevel2AfterAWin()
     {
         squarescript ss = Square(0.5f, -0.5f);
         ss.lose = true;
+        Application.loadedLevelName = "level1";
+        Engine.click = new Vector3(400, 300, 0);
         Engine.Frame();
         Assert.Equal(new[] { "You lose :( Click to try again." }, GUI.buttons);
+        Assert.Equal("level1", Application.levelAsked);
         ss.lose = false;
         ss.win = true;
         Engine.click = new Vector3(400, 300, 0);
