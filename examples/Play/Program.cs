@@ -5,7 +5,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-string level = "title";
+Application.loadedLevelName = "title";
 title t = new GameObject("Title").AddComponent<title>();
 t.style = new GUIStyle();
 t.style2 = new GUIStyle();
@@ -32,7 +32,7 @@ void Show()
     GameObject square = GameObject.Find("Square");
     string board = square == null ? "" : $" | square {square.transform.position} | {square.GetComponent<squarescript>().gui_money.text}"
         + $" | chaser {GameObject.Find("Chaser").transform.position} | collector {GameObject.Find("Collector").transform.position}";
-    Console.WriteLine($"{level}{board} | buttons: [{string.Join("] [", GUI.buttons)}]");
+    Console.WriteLine($"{Application.loadedLevelName}{board} | buttons: [{string.Join("] [", GUI.buttons)}]");
 }
 
 // "level1" and "level2" (the popup's) are the same board: 16 x 10 tiles, the home at the top left, the
@@ -40,7 +40,7 @@ void Show()
 void Load(string name)
 {
     Engine.Clear();
-    level = Application.loadedLevelName = name;
+    Application.loadedLevelName = name;
     tilescript ts = new GameObject("Board").AddComponent<tilescript>();
     ts.prefab = new GameObject("tile");
     ts.prefab.transform.position = new Vector3(-100, 100, 0);
