@@ -23,7 +23,7 @@ public class basescript : MonoBehaviour
 
     public virtual void makeHome(Vector3 pos)
     {
-		ts.cells[(int)pos.x,(int)-pos.y] = (GameObject)Instantiate(prefab, new Vector3(pos.x, pos.y, 0),Quaternion.identity);
+		ts.cells[(int)pos.x,(int)-pos.y] = Instantiate(prefab, new Vector3(pos.x, pos.y, 0),Quaternion.identity);
 		ts.cells[(int)pos.x,(int)-pos.y].layer = 2;
 		ts.cells[(int)pos.x,(int)-pos.y].tag = "home";
     }

@@ -36,7 +36,7 @@ public class squarescript : MonoBehaviour
     {
         currKey = "start";
         count = 0;
-        cells = (GameObject[,])System.Array.CreateInstance(typeof(GameObject), new int[]{ columns, rows}); // to track what cells in the level will be occupied
+        cells = new GameObject[columns, rows]; // to track what cells in the level will be occupied
 
 
     }

@@ -11,7 +11,7 @@ public class tilescript : MonoBehaviour
     public virtual void Start()
     {
 
-        cells = (GameObject[,])System.Array.CreateInstance(typeof(GameObject), new int[] { (int)columns, (int)rows });
+        cells = new GameObject[(int)columns, (int)rows];
         float row;
         float col;
 
@@ -19,7 +19,7 @@ public class tilescript : MonoBehaviour
         {
             for (col = 0; col < rows; col++)
             {
-                cells[(int)row, (int)col] = (GameObject)Instantiate(prefab, new Vector3(row + 0.5f, -1 * col + -0.5f, 0), Quaternion.identity);
+                cells[(int)row, (int)col] = Instantiate(prefab, new Vector3(row + 0.5f, -1 * col + -0.5f, 0), Quaternion.identity);
                 cells[(int)row, (int)col].layer = 3;
                 addCollider(cells[(int)row, (int)col]);
                 cells[(int)row, (int)col].tag = "tile";
