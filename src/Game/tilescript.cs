@@ -12,17 +12,17 @@ public class tilescript : MonoBehaviour
     {
 
         cells = new GameObject[(int)columns, (int)rows];
-        float row;
-        float col;
+        int col;
+        int row;
 
-        for (row = 0; row < columns; row++)
+        for (col = 0; col < columns; col++)
         {
-            for (col = 0; col < rows; col++)
+            for (row = 0; row < rows; row++)
             {
-                cells[(int)row, (int)col] = Instantiate(prefab, new Vector3(row + 0.5f, -1 * col + -0.5f, 0), Quaternion.identity);
-                cells[(int)row, (int)col].layer = 3;
-                addCollider(cells[(int)row, (int)col]);
-                cells[(int)row, (int)col].tag = "tile";
+                cells[col, row] = Instantiate(prefab, new Vector3(col + 0.5f, -1 * row + -0.5f, 0), Quaternion.identity);
+                cells[col, row].layer = 3;
+                addCollider(cells[col, row]);
+                cells[col, row].tag = "tile";
             }
         }
 
