@@ -37,16 +37,14 @@ public class enemy : MonoBehaviour
                 }
             if ( Mathf.Abs(xTarget - transform.position.x) > Mathf.Abs(yTarget - transform.position.y))
             {
-                    float nextX = transform.position.x + xDir;
                     Vector3 pos = transform.position;
-                    pos.x = nextX;
+                    pos.x = transform.position.x + xDir;
                     transform.position = pos;
                 }
                 else
                 {
-                    float nextY = transform.position.y + yDir;
                     Vector3 pos = transform.position;
-                    pos.y = nextY;
+                    pos.y = transform.position.y + yDir;
                     transform.position = pos;                                        
                 }
 

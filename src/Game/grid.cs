@@ -20,8 +20,7 @@ public class grid : MonoBehaviour
     public virtual void Start()
     {
         bound = GetComponent<Renderer>();
-        Vector3 c = bound.bounds.center;
-        print(c);
+        print(bound.bounds.center);
     }
 
     // Update is called once per frame

@@ -21,7 +21,6 @@ public class pathfinding : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        float dist = Vector3.Distance(myTransform.position, target.position);
         float moveAmt = moveSpeed * Time.deltaTime;
         myTransform.position = Vector3.MoveTowards(myTransform.position, target.position, moveAmt);
     }

@@ -105,8 +105,6 @@ public class squarescript : MonoBehaviour
             print("hit enemy");
             Vector3 pos = transform.position;
             pos.x = startX;
-            transform.position = pos;
-            pos = transform.position;
             pos.y = startY;
             transform.position = pos;
         }
