@@ -21,20 +21,20 @@ public class collector : MonoBehaviour
             int xDir = 1;
             int yDir = 1;
 
-            GameObject[] checkpoint = GameObject.FindGameObjectsWithTag("coin");
+            GameObject[] coins = GameObject.FindGameObjectsWithTag("coin");
             double minDist = double.PositiveInfinity;
             GameObject closest = null;
             float targetX = 0;
             float targetY = 0;
 
-            for (int i = 0; i < checkpoint.Length; i++)
+            for (int i = 0; i < coins.Length; i++)
             {
-                float dist = ((checkpoint[i].transform.position.x - transform.position.x) * (checkpoint[i].transform.position.x - transform.position.x))
-                             + ((checkpoint[i].transform.position.y - transform.position.y) * (checkpoint[i].transform.position.y - transform.position.y));
+                float dist = ((coins[i].transform.position.x - transform.position.x) * (coins[i].transform.position.x - transform.position.x))
+                             + ((coins[i].transform.position.y - transform.position.y) * (coins[i].transform.position.y - transform.position.y));
                 if (dist < minDist)
                 {
                     minDist = dist;
-                    closest = checkpoint[i];
+                    closest = coins[i];
                 }
                 targetX = closest.transform.position.x;
                 targetY = closest.transform.position.y;
