@@ -42,7 +42,7 @@ public class title : MonoBehaviour
         }
 
         GUI.skin.button = style2;
-        if (GUI.Button(new Rect(btnXoffset - (200), btnYoffset - (h / 2) + 110, 400, h), string.Empty))
+        if (GUI.Button(new Rect(btnXoffset - (sizeX / 2), btnYoffset - (h / 2) + 110, sizeX, h), string.Empty))
         {
             Application.LoadLevel("level1");
         }
